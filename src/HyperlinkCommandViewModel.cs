@@ -22,6 +22,15 @@ namespace Agilent.Ccl.Wsl.UI
         }
 
         /// <summary>
+        /// The command opens navigateUri through Navigate; NavigateUri is not assigned here either.
+        /// </summary>
+        public HyperlinkCommandViewModel(string displayName, string toolTip, Uri navigateUri)
+            : base(displayName, toolTip, new DelegateCommand<object>(parameter => Navigate(navigateUri)))
+        {
+            ValdiateConstructorArguments(displayName, navigateUri);
+        }
+
+        /// <summary>
         /// This method ensures arguments passed during construction are non-null.
         /// Please note that the ordering of arguments are explicitly checked rather than
         /// checking all arguments at once so we can provice useful exception

@@ -1,4 +1,5 @@
 using Agilent.Ccl.Wsl.Properties;
+using Agilent.Ccl.Wsl.UI.Dialogs;
 using System;
 using System.Windows;
 using System.Windows.Input;

@@ -6,7 +6,6 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Media;
 using Agilent.Ccl.Wsl.UI.Extensions;
-using Agilent.Ccl.Wsl.UI.Windows;
 using Microsoft.Win32;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Documents;

@@ -8,6 +8,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Collections.ObjectModel;
 using Agilent.Ccl.Wsl.UI.Resources.Skins;
+using Agilent.Ccl.Wsl.UI.Utils;
 
 namespace Agilent.Ccl.Wsl.UI.Managers
 {

@@ -56,6 +56,11 @@ namespace Agilent.Ccl.Wsl.UI.Managers
         // From this point on, the values indicate a positive direction.
 
         /// <summary>
+        /// Both can be used together.
+        /// </summary>
+        Compatible,
+
+        /// <summary>
         /// This is compatible with itself.
         /// </summary>
         Me,
