@@ -13,7 +13,7 @@ namespace Agilent.Ccl.Wsl.UI.Resources.Skins
         "Microsoft.Naming", 
         "CA1704:IdentifiersShouldBeSpelledCorrectly",
         MessageId="Bistra")]
-    public class BistraExtensionsSkinFragment : Skin
+    public partial class BistraExtensionsSkinFragment : Skin
     {
         [SuppressMessage(
             "Microsoft.Performance", 

@@ -8,7 +8,7 @@ namespace Agilent.Ccl.Wsl.UI.Resources.Skins
         "Microsoft.Naming", 
         "CA1710:IdentifiersShouldHaveCorrectSuffix",
         Justification = "Too much history with these names to change them.")]
-    public class ChromeSkinFragment : Skin
+    public partial class ChromeSkinFragment : Skin
     {
         /// <summary>
         /// Kiosk Mode declares this type Required, so this window-frame fragment has to stay

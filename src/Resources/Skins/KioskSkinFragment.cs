@@ -8,7 +8,7 @@ namespace Agilent.Ccl.Wsl.UI.Resources.Skins
         "Microsoft.Naming", 
         "CA1710:IdentifiersShouldHaveCorrectSuffix",
         Justification = "Too much history with these names to change them.")]
-    public class KioskSkinFragment : Skin
+    public partial class KioskSkinFragment : Skin
     {   
         public KioskSkinFragment()
             :base("Kiosk Mode", 

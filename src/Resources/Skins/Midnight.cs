@@ -7,7 +7,7 @@ namespace Agilent.Ccl.Wsl.UI.Resources.Skins
         "Microsoft.Naming", 
         "CA1710:IdentifiersShouldHaveCorrectSuffix",
         Justification="Too much history with these names to change them.")]
-    public class Midnight : Skin
+    public partial class Midnight : Skin
     {
         /// <summary>
         /// Supported, Color and UserSelectable together put "Midnight" among the names

@@ -7,7 +7,7 @@ namespace Agilent.Ccl.Wsl.UI.Resources.Skins
         "Microsoft.Naming", 
         "CA1710:IdentifiersShouldHaveCorrectSuffix",
         Justification="Too much history with these names to change them.")]
-    public class Platinum : Skin
+    public partial class Platinum : Skin
     {
         /// <summary>
         /// Carries the same Supported, Color and UserSelectable flags as Midnight, so "Platinum" is

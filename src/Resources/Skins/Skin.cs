@@ -239,10 +239,9 @@ namespace Agilent.Ccl.Wsl.UI.Resources.Skins
         /// <param name="categories"></param>
         public void ModifyDynamicSkinCategories( SkinCategories categories )
         {
-            // Inactive is assumed to be the lowest dynamic flag in SkinCategories, so any value
-            // below it holds only static categories and is rejected. Mixed values above it pass
-            // this check.
-            if( categories < SkinCategories.Inactive ) {
+            // Active is the lowest dynamic flag in SkinCategories, so any value below it holds
+            // only static categories and is rejected. Mixed values above it pass this check.
+            if( categories < SkinCategories.Active ) {
                 string message = "Incompatible skin category: Only skin categories in the dynamic range (Active, or Inactive) can be modified at runtime. This skin category will not be updated";
                 UserUIErrorHandling.ProceedRequested( message );
                 return;
@@ -373,7 +372,7 @@ namespace Agilent.Ccl.Wsl.UI.Resources.Skins
                 // The traversal and TwoWay flags are stripped before the per-entry match. If
                 // nothing is left, matching falls back to Inclusive so HasSkinRelationship still
                 // gets a real comparison mode.
-                var trueMode = mode & ~( SkinMatchingModes.TraverseRelationships | SkinMatchingModes.TwoWay );
+                var trueMode = mode & ~( SkinMatchingModes.TraverseRelationships | SkinMatchingModes.TraverseMergeRelationships | SkinMatchingModes.TwoWay );
                 if( trueMode == SkinMatchingModes.None )
                     trueMode = SkinMatchingModes.Inclusive;
                 if( mode.HasFlag( SkinMatchingModes.TraverseMergeRelationships ) && !HasMergeRelationship( relationship.Key ) )

@@ -6,7 +6,7 @@ namespace Agilent.Ccl.Wsl.UI.Resources.Skins
     [SuppressMessage(
         "Microsoft.Naming", 
         "CA1710:IdentifiersShouldHaveCorrectSuffix")]
-    public class TouchFriendlySampleSkinFragment : Skin
+    public partial class TouchFriendlySampleSkinFragment : Skin
     {
         /// <summary>
         /// Marked Unsupported instead of Supported, so the Supported-based lists in UXManager do

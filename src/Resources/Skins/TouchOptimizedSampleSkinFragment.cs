@@ -6,7 +6,7 @@ namespace Agilent.Ccl.Wsl.UI.Resources.Skins
     [SuppressMessage(
         "Microsoft.Naming", 
         "CA1710:IdentifiersShouldHaveCorrectSuffix")]
-    public class TouchOptimizedSampleSkinFragment : Skin
+    public partial class TouchOptimizedSampleSkinFragment : Skin
     {
         public TouchOptimizedSampleSkinFragment() :
             base(
