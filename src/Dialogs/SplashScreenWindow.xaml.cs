@@ -17,9 +17,21 @@ namespace Agilent.Ccl.Wsl.UI.Dialogs
     /// </summary>
     public SplashScreenWindow(SplashScreenCreationOptions creationOptions)
     {
-      // The creation options are not used by this constructor; only the XAML-defined layout is
-      // built.
       InitializeComponent();
+
+      // A title visibility given in the options becomes the view model's value once the view
+      // model is attached, so the bound title line shows it.
+      if (creationOptions != null && creationOptions.AgilentTitleVisibility.HasValue)
+      {
+        DataContextChanged += (sender, e) =>
+        {
+          var splashScreen = e.NewValue as ISplashScreen;
+          if (splashScreen != null)
+          {
+            splashScreen.AgilentTitleVisibility = creationOptions.AgilentTitleVisibility.Value;
+          }
+        };
+      }
     }
 
     private void StatusWindow_TextChanged(object sender, TextChangedEventArgs e)
