@@ -107,7 +107,8 @@ namespace Agilent.Ccl.Wsl.UI
             // 46 on XP with a resize grip, otherwise 40. This is read once at construction, so a
             // later PlatformLevel change does not affect it.
             _minimizedDlgHeight = PlatformManager.Instance.PlatformLevel == Platform.XP && ResizeMode == ResizeMode.CanResizeWithGrip ? 46 : 40;
-            // HoldEnd keeps the animated Height at the final value after the animation ends.
+            // HoldEnd keeps the animated Height at the final value after the animation ends,
+            // until the completion handler removes the animation and sets Height itself.
             _minimizeAnimation.FillBehavior = FillBehavior.HoldEnd;
             _restoreAnimation.FillBehavior = FillBehavior.HoldEnd;
             _minimizeAnimation.To = _minimizedDlgHeight;
@@ -318,6 +319,7 @@ namespace Agilent.Ccl.Wsl.UI
 
         private void RestoreAnimationCompleted(object sender, EventArgs e)
         {
+            BeginAnimation(HeightProperty, null);
             RestorePreMinimizedState();
             _restoreAnimationRunning = false;
             IsMinimized = false;
@@ -330,6 +332,7 @@ namespace Agilent.Ccl.Wsl.UI
 
         private void mMinimizeAnimation_Completed(object sender, EventArgs e)
         {
+            BeginAnimation(HeightProperty, null);
             SetMinimizedState();
             _minAnimationRunning = false;
             IsMinimized = true;

@@ -188,9 +188,10 @@ namespace Agilent.Ccl.Wsl.UI
 
         protected override void OnClosed(EventArgs e)
         {
-            // Detaches handlers from template buttons, which may otherwise keep a reference to
-            // this window.
+            // Detaches handlers from template buttons and the culture manager, which may otherwise
+            // keep a reference to this window.
             this.MouseDoubleClick -= this.Window_MouseDoubleClick;
+            CultureManager.Instance.CurrentUICultureChanged -= this._cultureChangedHandler;
 
             if (this._minimizeButton != null)
             {

@@ -41,6 +41,8 @@ namespace Agilent.Ccl.Wsl.UI
 
         private EventHandler<EventArgs> helpButtonClicked;
 
+        private object helpTopicId;
+
         /// <summary>
         /// Initializes a new instance of the <see cref="AcclWindowBase"/> class.
         /// </summary>
@@ -148,7 +150,15 @@ namespace Agilent.Ccl.Wsl.UI
         /// <summary>
         /// Gets or sets the help topic identifier.
         /// </summary>
-        public object HelpTopicId { get; set; }
+        public object HelpTopicId
+        {
+            get { return this.helpTopicId; }
+            set
+            {
+                this.helpTopicId = value;
+                this.OnUpdateHelpTopicId();
+            }
+        }
 
         /// <summary>
         /// Gets or sets a value indicating whether the window has a system menu icon.

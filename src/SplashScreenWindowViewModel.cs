@@ -82,7 +82,7 @@ namespace Agilent.Ccl.Wsl.UI
         private string? _copyrightdate = string.Empty;
         private string? _additionalproductinfo = string.Empty;
         private Brush? _additionalproductinfofontcolor = Brushes.Black;
-        private Uri? _producturl = new Uri("http://www.agilent.com");
+        private Uri? _producturl;
         private Brush? _producturlfontcolor = Brushes.Black;
         private Brush? _producturlhoverfontcolor = Brushes.Blue;
         #endregion
@@ -102,6 +102,8 @@ namespace Agilent.Ccl.Wsl.UI
             SetContentObject(contentType);
             _productname = productName;
             _copyrightdate = copyrightDate;
+            // Set through the property so the default link gets its navigation command.
+            ProductUrl = new Uri("http://www.agilent.com");
             CancelButtonWake = Visibility.Collapsed;
         }
 
@@ -201,7 +203,7 @@ namespace Agilent.Ccl.Wsl.UI
                 return;
             }
             // Begin starts a one-second opacity animation from 1.0 to 0.0 and returns at once.
-            // Dispose follows in the same dispatcher callback.
+            // Dispose follows when the fade completes, or at once without a fade.
             Dispatcher.Invoke(new Action(() =>
             {
                 if (fadeout)
@@ -215,7 +217,9 @@ namespace Agilent.Ccl.Wsl.UI
                     Storyboard.SetTargetProperty(ellipseAnimation, new PropertyPath(UIElement.OpacityProperty));
 
                     ellipseStoryboard.Children.Add(ellipseAnimation);
+                    ellipseStoryboard.Completed += (s, e) => this.Dispose();
                     ellipseStoryboard.Begin();
+                    return;
                 }
                 this.Dispose();
             }));

@@ -56,9 +56,9 @@ namespace Agilent.Ccl.Wsl.UI.Converters
 
             if (parameter is string)
             {
-                // A string parameter, as written in XAML, is parsed with the current thread
-                // culture, not the culture argument.
-                parameter = System.Convert.ToDouble(parameter);
+                // A string parameter, as written in XAML, is parsed with the invariant culture,
+                // as XAML numbers are.
+                parameter = System.Convert.ToDouble(parameter, CultureInfo.InvariantCulture);
             }
 
             // An int parameter such as 14 fails here because it is not boxed as a double.

@@ -32,12 +32,14 @@ namespace Agilent.Ccl.Wsl.UI.Extensions
     {
       // Avoid "Contract.Requires" because we want a particular type of exception thrown here.
       if (grid == null) throw new ArgumentNullException("grid");
-      // Checked against the declared definitions, so a grid with no RowDefinitions rejects every
-      // row, including 0, even though WPF places children in an implicit single row.
-      if ((row < 0) || row >= grid.RowDefinitions.Count)
-        throw new ArgumentOutOfRangeException("row", row, "Must be >= 0 and < " + grid.RowDefinitions.Count);
-      if ((column < 0) || column >= grid.ColumnDefinitions.Count)
-        throw new ArgumentOutOfRangeException("column", column, "Must be >= 0 and < " + grid.ColumnDefinitions.Count);
+      // Checked against the declared definitions; a grid with none has WPF's implicit single row
+      // or column, so 0 is valid there.
+      var rowCount = Math.Max(1, grid.RowDefinitions.Count);
+      var columnCount = Math.Max(1, grid.ColumnDefinitions.Count);
+      if ((row < 0) || row >= rowCount)
+        throw new ArgumentOutOfRangeException("row", row, "Must be >= 0 and < " + rowCount);
+      if ((column < 0) || column >= columnCount)
+        throw new ArgumentOutOfRangeException("column", column, "Must be >= 0 and < " + columnCount);
       // Only direct children of the grid are searched, and an element's default row and column of
       // 0 count as a match for (0,0).
       var grabList = from element in grid.Children.Cast<UIElement>()

@@ -13,7 +13,7 @@ namespace Agilent.Ccl.Wsl.UI.Managers
     /// Singleton that manages creation of fonts and notifies
     /// the UI of changes in the fonts.
     /// </summary>
-    public sealed class FontManager
+    public sealed class FontManager : INotifyPropertyChanged
     {
 
         #region Constants

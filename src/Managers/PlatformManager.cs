@@ -56,8 +56,12 @@ namespace Agilent.Ccl.Wsl.UI.Managers
 
             if (dictionary.ContainsKey(platform))
             {
+                ResourceDictionary platformDictionary = dictionary[platform];
                 if (dictionary.Remove(platform))
                 {
+                    // A dictionary merged for the active platform leaves the application
+                    // resources too, since later clears no longer find it.
+                    Application.Current.Resources.MergedDictionaries.Remove(platformDictionary);
                     return true;
                 }
 

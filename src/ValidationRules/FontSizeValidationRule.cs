@@ -99,8 +99,8 @@ namespace Agilent.Ccl.Wsl.UI.ValidationRules
             }
 
             // Bounds are inclusive: with the defaults, 8.0 and 16.0 pass while 7.99 and 16.01
-            // fail.
-            if ((d < FontSizeValidationRule.LowerSizeBound) || (d > FontSizeValidationRule.UpperSizeBound))
+            // fail. NaN lies outside every range.
+            if (Double.IsNaN(d) || (d < FontSizeValidationRule.LowerSizeBound) || (d > FontSizeValidationRule.UpperSizeBound))
             {
                 // The message is built from the current bounds, so it follows any runtime change
                 // to them.

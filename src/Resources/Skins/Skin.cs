@@ -31,6 +31,8 @@ namespace Agilent.Ccl.Wsl.UI.Resources.Skins
         private readonly Dictionary<Type,MyTuple<SkinMergeOrder,
                 SkinCompatibility,SkinMiscRelationships>> _skinRelationships;
         private int _mergecount;
+        private bool _traversing;
+        private HashSet<Type> _mergedDependencies;
         /// <summary>
         /// Initializes a new instance of the Skin class.
         /// </summary>
@@ -193,7 +195,8 @@ namespace Agilent.Ccl.Wsl.UI.Resources.Skins
         {
             if( style == null )
                 return (false);
-            foreach( Setter s in style.Setters ) {
+            // Only plain Setters can set WindowStyle; event setters are skipped.
+            foreach( var s in style.Setters.OfType<Setter>() ) {
                 if( s.Property.Equals( Window.WindowStyleProperty )
                     && s.Value.Equals( WindowStyle.None ) ) {
                     return (true);
@@ -211,9 +214,6 @@ namespace Agilent.Ccl.Wsl.UI.Resources.Skins
         /// </summary>
         protected virtual void Initialize() { 
             ((IComponentConnector)this).InitializeComponent(); 
-            // Called on every Initialize, so the CustomChrome check runs each time Merge adds this
-            // skin. Its result is ignored here.
-            VerifyLoadedSkin();
         }
 
         // ***************** Methods, Properties, and Events **********
@@ -379,9 +379,9 @@ namespace Agilent.Ccl.Wsl.UI.Resources.Skins
                     continue;
 
                 if( HasSkinRelationship( relationship.Key,order,compatibility,misc,trueMode ) ) {
-                    // The check works on the key/value pair. If a key is already present with a
-                    // different tuple, Add throws.
-                    if( !ret.Contains( relationship ) )
+                    // The check works on the skin type, so a type already present keeps its first
+                    // entry.
+                    if( !ret.ContainsKey( relationship.Key ) )
                         ret.Add( relationship.Key,relationship.Value );
                 }
             }
@@ -398,26 +398,30 @@ namespace Agilent.Ccl.Wsl.UI.Resources.Skins
             ref Dictionary<Type,MyTuple<SkinMergeOrder,SkinCompatibility,SkinMiscRelationships>> Matching
         )
         {
+            // A skin reached again while its own traversal is running adds only its direct
+            // matches, so two skins that list each other do not recurse without end.
+            if( _traversing )
+                return;
+            _traversing = true;
             foreach( var relation in SkinRelationships ) {
                 if( (mode.HasFlag( SkinMatchingModes.TraverseMergeRelationships )
                      && HasMergeRelationship( relation.Key ) )
                     || mode.HasFlag( SkinMatchingModes.TraverseRelationships ) ) {
                     var skin = SkinManager.Instance.FindSkinInstance( relation.Key );
                     if( skin != null ) {
-                        // Recursion has no visited set, so two skins that list each other with
-                        // merge relationships would recurse without end.
                         var found = skin.FindMatchingSkinRelationships( order,
                             compatibility,misc,mode );
                         foreach( var rel in found ) {
                             // Dependency results are merged into the caller's table. The same
-                            // duplicate-key rule as above applies when two dependencies report the
-                            // same skin type with different tuples.
-                            if( !Matching.Contains( rel ) )
+                            // rule as above applies: a skin type already present keeps its first
+                            // entry.
+                            if( !Matching.ContainsKey( rel.Key ) )
                                 Matching.Add( rel.Key,rel.Value );
                         }
                     }
                 }
             }
+            _traversing = false;
         }
 
         /// <summary>
@@ -643,18 +647,18 @@ namespace Agilent.Ccl.Wsl.UI.Resources.Skins
                 throw new ArgumentException( "Type must derive from Skin","skinType" );
             if( !_skinRelationships.ContainsKey( skinType ) )
                 return;
-            // An Any filter on either order or compatibility removes the entry outright, whatever
-            // the other filter says.
-            if( order.HasFlag( SkinMergeOrder.Any ) || compatibility.HasFlag( SkinCompatibility.Any ) ) {
+            // Any on both filters removes the entry outright. Any on one filter matches every
+            // value of that filter, so only the other filter decides.
+            if( order == SkinMergeOrder.Any && compatibility == SkinCompatibility.Any ) {
                 // remove the whole thing
                 _skinRelationships.Remove( skinType );
                 return;
             }
             MyTuple<SkinMergeOrder,SkinCompatibility,SkinMiscRelationships> relationship = _skinRelationships[skinType];
             // check relationship character matches
-            if( relationship.Item1.HasFlag( order ) ) {
+            if( order == SkinMergeOrder.Any || relationship.Item1 == order ) {
                 // and the bond character
-                if( _skinRelationships[skinType].Item2.HasFlag( compatibility ) ) {
+                if( compatibility == SkinCompatibility.Any || relationship.Item2 == compatibility ) {
                     _skinRelationships.Remove( skinType );
                 }
             }
@@ -680,8 +684,8 @@ namespace Agilent.Ccl.Wsl.UI.Resources.Skins
         {
             if( !_skinRelationships.ContainsKey( skinType ) )
                 return;
-            // The entry goes when its stored order contains the filter or the filter includes Any.
-            if( _skinRelationships[skinType].Item1.HasFlag( order ) || order.HasFlag( SkinMergeOrder.Any ) ) {
+            // The entry goes when its stored order is the filter or the filter is Any.
+            if( _skinRelationships[skinType].Item1 == order || order == SkinMergeOrder.Any ) {
                 // remove the whole thing
                 _skinRelationships.Remove( skinType );
                 if( _skinRelationships.ContainsKey( skinType ) )
@@ -709,8 +713,8 @@ namespace Agilent.Ccl.Wsl.UI.Resources.Skins
         {
             if( !_skinRelationships.ContainsKey( skinType ) )
                 return;
-            if( _skinRelationships[skinType].Item2.HasFlag( compatibility )
-                || compatibility.HasFlag( SkinCompatibility.Any ) ) {
+            if( _skinRelationships[skinType].Item2 == compatibility
+                || compatibility == SkinCompatibility.Any ) {
                 // remove the whole thing
                 _skinRelationships.Remove( skinType );
                 if( _skinRelationships.ContainsKey( skinType ) )
@@ -818,6 +822,9 @@ namespace Agilent.Ccl.Wsl.UI.Resources.Skins
             // work; later calls just bump the count and raise MergedEvent, so Merge and Unmerge
             // calls must stay balanced for the skin to leave the dictionary.
             if( _mergecount++ == 0 ) {
+                // Dependencies this call merges are recorded, so a failed merge rolls back only
+                // those and leaves skins that were merged independently in place.
+                _mergedDependencies = new HashSet<Type>();
                 // Walks the SkinMergeOrder values in their declared order, so the enum's order
                 // decides whether dependencies merge before or after this skin. Reordering the
                 // enum members changes the merge sequence.
@@ -831,6 +838,12 @@ namespace Agilent.Ccl.Wsl.UI.Resources.Skins
                         // InitializeComponent runs before the skin is added, so its resources are
                         // loaded when it enters the application dictionary.
                         Initialize();
+                        // The CustomChrome check runs each time Merge adds this skin. If it fails
+                        // and the user does not proceed, the skin is not added and the merge fails.
+                        if( !VerifyLoadedSkin() ) {
+                            success = SkinMergeStatus.Fail;
+                            break;
+                        }
                         // Guarded so the same dictionary instance is never added twice to
                         // MergedDictionaries.
                         if( !Application.Current.Resources.MergedDictionaries.Contains( this ) ) {
@@ -853,10 +866,12 @@ namespace Agilent.Ccl.Wsl.UI.Resources.Skins
                 }
                 if( success == SkinMergeStatus.Fail ) {
                     // Unmerge decrements the count set to 1 above, so it reaches zero and forces
-                    // removal of this skin and any dependencies already merged.
+                    // removal of this skin and of the dependencies this call merged.
                     this.Unmerge(); // Decrements mergecount to zero
+                    _mergedDependencies = null;
                     return (SkinMergeStatus.Fail);
                 }
+                _mergedDependencies = null;
             }
             OnMerged( EventArgs.Empty );
             return (SkinMergeStatus.Success);
@@ -959,6 +974,7 @@ namespace Agilent.Ccl.Wsl.UI.Resources.Skins
                     // rolls back through Unmerge.
                     if( skin.Merge() != SkinMergeStatus.Success )
                         return (SkinMergeStatus.Fail);
+                    _mergedDependencies.Add( relationship.Key );
                 } else
                     return (SkinMergeStatus.Fail);
             }
@@ -975,9 +991,11 @@ namespace Agilent.Ccl.Wsl.UI.Resources.Skins
             SkinMergeStatus success = SkinMergeStatus.Success;
             // Dependencies are unmerged in reverse of their registration order, which mirrors
             // MergeSkinDependencies. Unlike merging, a failure here does not stop the loop, so
-            // every dependency still gets its Unmerge call.
+            // every dependency still gets its Unmerge call. While Merge runs, only the
+            // dependencies it has merged so far are unmerged, each once.
             foreach( var relationship in _skinRelationships.Reverse() ) {
-                if( relationship.Value.Item1 != order )
+                if( relationship.Value.Item1 != order
+                    || (_mergedDependencies != null && !_mergedDependencies.Remove( relationship.Key )) )
                     continue;
                 var skin = SkinManager.Instance.FindSkinInstance( relationship.Key );
                 if( skin != null ) {

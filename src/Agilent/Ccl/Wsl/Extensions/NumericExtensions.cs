@@ -95,7 +95,7 @@ namespace Agilent.Ccl.Wsl.Extensions
             }
             if (real2 < -NEAR_MAX_REAL)
             {
-                if (real1 > (real2 + NEAR_MAX_REAL))
+                if (real1 > (real2 + double.MaxValue))
                 {
                     return double.MaxValue;
                 }
