@@ -36,7 +36,7 @@ namespace Agilent.Ccl.Wsl.UI
             DisplayName = displayName;
             // A whitespace-only tooltip is stored as null, so views can bind to null to mean no
             // tooltip.
-            ToolTipText = MyString.IsNullOrWhiteSpace(toolTip) ? null : toolTip;
+            ToolTipText = string.IsNullOrWhiteSpace(toolTip) ? null : toolTip;
             Command = command;
         }
 
@@ -71,7 +71,7 @@ namespace Agilent.Ccl.Wsl.UI
             { 
                 // The coercion repeats the constructor rule, so a tooltip set later that is blank
                 // also becomes null.
-                SetProperty(ref _toolTipText, value, val => MyString.IsNullOrWhiteSpace(val) ? null : val, () => ToolTipText); 
+                SetProperty(ref _toolTipText, value, val => string.IsNullOrWhiteSpace(val) ? null : val, () => ToolTipText); 
             }
         }
     }

@@ -19,7 +19,7 @@ namespace Agilent.Ccl.Wsl.UI.Converters
             // The bound value is a skin name, not a skin object. Anything that is not a string is
             // treated like a missing name.
             var acclSkinValue = value as string;
-            if (MyString.IsNullOrWhiteSpace(acclSkinValue))
+            if (string.IsNullOrWhiteSpace(acclSkinValue))
             {
                 Trace.WriteLine("The passed in skin does not exist. The SkinSettingsCoverter cannot convert it to a visibility value");
                 // Unknown or empty skins fall back to Visible, so elements stay shown rather than
@@ -36,7 +36,7 @@ namespace Agilent.Ccl.Wsl.UI.Converters
             // A string parameter means "visible only under this one skin". It takes precedence
             // over a category parameter.
             var acclSkinParam = parameter as string;
-            if (!MyString.IsNullOrWhiteSpace(acclSkinParam))
+            if (!string.IsNullOrWhiteSpace(acclSkinParam))
             {
                 var paramSkin = SkinManager.Instance.FindSkinInstance(acclSkinParam);
                 if (paramSkin != null)

@@ -37,11 +37,11 @@ namespace Agilent.Ccl.Wsl.UI.Dialogs
         [SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", Justification = "I am checking vars for null before calling Trim().")]
         public AboutBox(string applicationName, string version, string copyrightDates, Uri applicationImageUri)
         {
-            if(MyString.IsNullOrWhiteSpace(applicationName))
+            if(string.IsNullOrWhiteSpace(applicationName))
                 throw new ArgumentException("Parameter can't be null, empty or only whitespace", "applicationName");
-            if(MyString.IsNullOrWhiteSpace(version))
+            if(string.IsNullOrWhiteSpace(version))
                 throw new ArgumentException("Parameter can't be null, empty or only whitespace", "version");
-            if(MyString.IsNullOrWhiteSpace(copyrightDates))
+            if(string.IsNullOrWhiteSpace(copyrightDates))
                 throw new ArgumentException("Parameter can't be null, empty or only whitespace", "copyrightDates");
 
             _applicationName = applicationName;

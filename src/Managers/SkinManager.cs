@@ -8,7 +8,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Collections.ObjectModel;
 using Agilent.Ccl.Wsl.UI.Resources.Skins;
-using Agilent.Ccl.Wsl.UI.Utils;
 
 namespace Agilent.Ccl.Wsl.UI.Managers
 {
@@ -231,7 +230,7 @@ namespace Agilent.Ccl.Wsl.UI.Managers
 
                 // Only relationships tagged Color are considered, whatever their merge order or
                 // compatibility.
-                Dictionary<Type, MyTuple<SkinMergeOrder, SkinCompatibility, SkinMiscRelationships>> matchingRelationships =
+                Dictionary<Type, Tuple<SkinMergeOrder, SkinCompatibility, SkinMiscRelationships>> matchingRelationships =
                     FoundationalSkinInstance.FindMatchingSkinRelationships(SkinMergeOrder.Any,
                         SkinCompatibility.Any, SkinMiscRelationships.Color, SkinMatchingModes.Inclusive);
 
@@ -615,7 +614,7 @@ namespace Agilent.Ccl.Wsl.UI.Managers
 
             // A null old skin, or one with a blank name, means there is nothing to remove, and the
             // new skin is simply installed.
-            if (oldSkin != null && !MyString.IsNullOrWhiteSpace(oldSkin.Name))
+            if (oldSkin != null && !string.IsNullOrWhiteSpace(oldSkin.Name))
             {
                 if (!oldSkin.IsSkinCategory(category, SkinMatchingModes.Inclusive))
                 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using Agilent.Ccl.Wsl.UI.Utils;
 using Agilent.Ccl.Wsl.UI.Managers;
 using System.ComponentModel;
 using System.Reflection;
@@ -28,7 +27,7 @@ namespace Agilent.Ccl.Wsl.UI.Resources.Skins
     public class Skin : ResourceDictionary
     {
         #region ++++++++++ProtectedContent++++++++
-        private readonly Dictionary<Type,MyTuple<SkinMergeOrder,
+        private readonly Dictionary<Type,Tuple<SkinMergeOrder,
                 SkinCompatibility,SkinMiscRelationships>> _skinRelationships;
         private int _mergecount;
         private bool _traversing;
@@ -44,8 +43,8 @@ namespace Agilent.Ccl.Wsl.UI.Resources.Skins
             Name = name;
             Category = type;
             _mergecount = 0;
-            _skinRelationships = new Dictionary<Type,MyTuple<SkinMergeOrder,SkinCompatibility,SkinMiscRelationships>>();
-            _skinCategoryRelationships = new Dictionary<SkinCategories,MyTuple<SkinCompatibility,SkinCategoryPermutations>>();
+            _skinRelationships = new Dictionary<Type,Tuple<SkinMergeOrder,SkinCompatibility,SkinMiscRelationships>>();
+            _skinCategoryRelationships = new Dictionary<SkinCategories,Tuple<SkinCompatibility,SkinCategoryPermutations>>();
             // Both relationship tables must exist before ConfigureSkin, because it registers
             // category relationships.
             ConfigureSkin();
@@ -301,21 +300,21 @@ namespace Agilent.Ccl.Wsl.UI.Resources.Skins
         /// Gets the master skin dependency relationship tables for this skin
         /// </summary>
         [SuppressMessage( "Microsoft.Design", "CA1006:DoNotNestGenericTypesInMemberSignatures" )]
-        public Dictionary<Type,MyTuple<SkinMergeOrder,//merge order
+        public Dictionary<Type,Tuple<SkinMergeOrder,//merge order
             SkinCompatibility,//bond character
             SkinMiscRelationships>> SkinRelationships
         {
             get { return (_skinRelationships); }
         }
 
-        private readonly Dictionary<SkinCategories,MyTuple<SkinCompatibility,
+        private readonly Dictionary<SkinCategories,Tuple<SkinCompatibility,
             SkinCategoryPermutations>> _skinCategoryRelationships;
 
         /// <summary>
         /// Gets the master skin category dependency relationship tables for this skin
         /// </summary>
         [SuppressMessage( "Microsoft.Design", "CA1006:DoNotNestGenericTypesInMemberSignatures" )]
-        public Dictionary<SkinCategories,MyTuple<SkinCompatibility,SkinCategoryPermutations>> SkinCategoryRelationships
+        public Dictionary<SkinCategories,Tuple<SkinCompatibility,SkinCategoryPermutations>> SkinCategoryRelationships
         {
             get { return (_skinCategoryRelationships); }
         }
@@ -326,7 +325,7 @@ namespace Agilent.Ccl.Wsl.UI.Resources.Skins
         /// <param name="compatibility"></param>
         /// <returns></returns>
         [SuppressMessage( "Microsoft.Design", "CA1006:DoNotNestGenericTypesInMemberSignatures" )]
-        public Dictionary<Type,MyTuple<SkinMergeOrder,SkinCompatibility,
+        public Dictionary<Type,Tuple<SkinMergeOrder,SkinCompatibility,
             SkinMiscRelationships>> FindMatchingSkinRelationships(
             SkinCompatibility compatibility )
         {
@@ -340,7 +339,7 @@ namespace Agilent.Ccl.Wsl.UI.Resources.Skins
         /// <param name="order"></param>
         /// <returns></returns>
         [SuppressMessage( "Microsoft.Design", "CA1006:DoNotNestGenericTypesInMemberSignatures" )]
-        public Dictionary<Type,MyTuple<SkinMergeOrder,SkinCompatibility,SkinMiscRelationships>> FindMatchingSkinRelationships(
+        public Dictionary<Type,Tuple<SkinMergeOrder,SkinCompatibility,SkinMiscRelationships>> FindMatchingSkinRelationships(
             SkinMergeOrder order )
         {
             return (FindMatchingSkinRelationships( order,
@@ -358,7 +357,7 @@ namespace Agilent.Ccl.Wsl.UI.Resources.Skins
         /// <returns></returns>
         [SuppressMessage( "Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity" )]
         [SuppressMessage( "Microsoft.Design", "CA1006:DoNotNestGenericTypesInMemberSignatures" )]
-        public Dictionary<Type,MyTuple<SkinMergeOrder,//merge order
+        public Dictionary<Type,Tuple<SkinMergeOrder,//merge order
             SkinCompatibility,//bond character
             SkinMiscRelationships>> FindMatchingSkinRelationships(
             SkinMergeOrder order,
@@ -367,7 +366,7 @@ namespace Agilent.Ccl.Wsl.UI.Resources.Skins
             SkinMatchingModes mode
         )
         {
-            var ret = new Dictionary<Type,MyTuple<SkinMergeOrder,SkinCompatibility,SkinMiscRelationships>>();
+            var ret = new Dictionary<Type,Tuple<SkinMergeOrder,SkinCompatibility,SkinMiscRelationships>>();
             foreach( var relationship in SkinRelationships ) {
                 // The traversal and TwoWay flags are stripped before the per-entry match. If
                 // nothing is left, matching falls back to Inclusive so HasSkinRelationship still
@@ -395,7 +394,7 @@ namespace Agilent.Ccl.Wsl.UI.Resources.Skins
             SkinCompatibility compatibility,
             SkinMiscRelationships misc,
             SkinMatchingModes mode,
-            ref Dictionary<Type,MyTuple<SkinMergeOrder,SkinCompatibility,SkinMiscRelationships>> Matching
+            ref Dictionary<Type,Tuple<SkinMergeOrder,SkinCompatibility,SkinMiscRelationships>> Matching
         )
         {
             // A skin reached again while its own traversal is running adds only its direct
@@ -479,7 +478,7 @@ namespace Agilent.Ccl.Wsl.UI.Resources.Skins
                 return (false);
 
             bool relationexists = false;
-            MyTuple<SkinMergeOrder,SkinCompatibility,SkinMiscRelationships> relationship;
+            Tuple<SkinMergeOrder,SkinCompatibility,SkinMiscRelationships> relationship;
             if( SkinRelationships.ContainsKey( skin ) ) {
                 relationship = SkinRelationships[skin];
 
@@ -564,7 +563,7 @@ namespace Agilent.Ccl.Wsl.UI.Resources.Skins
             if( !typeof( Skin ).IsAssignableFrom( skinType ) )
                 throw new ArgumentException( "Type must derive from Skin","skinType" );
             if( !_skinRelationships.ContainsKey( skinType ) ) {
-                _skinRelationships.Add( skinType,MyTuple.Create<SkinMergeOrder,
+                _skinRelationships.Add( skinType,Tuple.Create<SkinMergeOrder,
                     SkinCompatibility,SkinMiscRelationships>( order,compatibility,misc ) );
             } else if( clobber ) {
                 // With clobber, the entry is replaced whole. Without it, order and compatibility
@@ -603,11 +602,11 @@ namespace Agilent.Ccl.Wsl.UI.Resources.Skins
                 return;
             }
             if( mode.HasFlag( SkinMatchingModes.Exclusive ) ) {
-                _skinRelationships[skinType] = MyTuple.Create<SkinMergeOrder,SkinCompatibility,SkinMiscRelationships>( order,compatibility,misc );
+                _skinRelationships[skinType] = Tuple.Create<SkinMergeOrder,SkinCompatibility,SkinMiscRelationships>( order,compatibility,misc );
             } else if( mode.HasFlag( SkinMatchingModes.Inclusive ) || mode.HasFlag( SkinMatchingModes.Any ) ) {
                 // Inclusive and Any keep the misc bits already there and add the new ones. Order
                 // and compatibility are still overwritten.
-                _skinRelationships[skinType] = MyTuple.Create<SkinMergeOrder,SkinCompatibility,SkinMiscRelationships>( order,compatibility,
+                _skinRelationships[skinType] = Tuple.Create<SkinMergeOrder,SkinCompatibility,SkinMiscRelationships>( order,compatibility,
                     _skinRelationships[skinType].Item3 | misc );
             }
         }
@@ -654,7 +653,7 @@ namespace Agilent.Ccl.Wsl.UI.Resources.Skins
                 _skinRelationships.Remove( skinType );
                 return;
             }
-            MyTuple<SkinMergeOrder,SkinCompatibility,SkinMiscRelationships> relationship = _skinRelationships[skinType];
+            Tuple<SkinMergeOrder,SkinCompatibility,SkinMiscRelationships> relationship = _skinRelationships[skinType];
             // check relationship character matches
             if( order == SkinMergeOrder.Any || relationship.Item1 == order ) {
                 // and the bond character
@@ -770,10 +769,10 @@ namespace Agilent.Ccl.Wsl.UI.Resources.Skins
             // Categories are keyed by their exact flag value, so Color|Custom and Color are
             // separate rules.
             if( !_skinCategoryRelationships.ContainsKey( category ) ) {
-                _skinCategoryRelationships.Add( category,MyTuple.Create<SkinCompatibility,
+                _skinCategoryRelationships.Add( category,Tuple.Create<SkinCompatibility,
                     SkinCategoryPermutations>( compatibility,permutation ) );
             } else if( clobber ) {
-                _skinCategoryRelationships[category] = MyTuple.Create<SkinCompatibility,
+                _skinCategoryRelationships[category] = Tuple.Create<SkinCompatibility,
                     SkinCategoryPermutations>( compatibility,permutation );
             } else
                 return;
