@@ -20,7 +20,7 @@ namespace Agilent.Ccl.Wsl.UI
         /// <summary>
         /// Hyperlink
         /// </summary>
-        public HyperlinkCommandViewModel HyperlinkNavigateRequestedCommand => _createHyperlink;
+        public HyperlinkCommandViewModel HyperlinkNavigateRequestedCommand => _hyperlinkNavigateRequestedCommand;
 
         /// <summary>
         /// The Cancel Command 
@@ -57,9 +57,9 @@ namespace Agilent.Ccl.Wsl.UI
         }
         /// <summary>
         /// The setter raises no change itself; the CancelRequested add and remove accessors raise
-        /// "CancelButtonWake" explicitly.
+        /// "CancelButtonVisibility" explicitly.
         /// </summary>
-        public Visibility CancelButtonWake { set; get; }
+        public Visibility CancelButtonVisibility { set; get; }
 
         public Dispatcher Dispatcher { set; get; }
 
@@ -88,7 +88,7 @@ namespace Agilent.Ccl.Wsl.UI
         #endregion
 
         private string statusmessage = string.Empty;
-        private HyperlinkCommandViewModel _createHyperlink;
+        private HyperlinkCommandViewModel _hyperlinkNavigateRequestedCommand;
         private object content;
         private SplashScreenWindow splashScreenWindow;
 
@@ -104,7 +104,7 @@ namespace Agilent.Ccl.Wsl.UI
             _copyrightdate = copyrightDate;
             // Set through the property so the default link gets its navigation command.
             ProductUrl = new Uri("http://www.agilent.com");
-            CancelButtonWake = Visibility.Collapsed;
+            CancelButtonVisibility = Visibility.Collapsed;
         }
 
         /// <summary>
@@ -208,17 +208,17 @@ namespace Agilent.Ccl.Wsl.UI
             {
                 if (fadeout)
                 {
-                    Storyboard ellipseStoryboard = new Storyboard();
-                    DoubleAnimation ellipseAnimation = new DoubleAnimation();
-                    ellipseAnimation.From = 1.0;
-                    ellipseAnimation.To = 0.0;
-                    ellipseAnimation.Duration = new Duration(TimeSpan.FromSeconds(1));
-                    Storyboard.SetTarget(ellipseAnimation, splashScreenWindow);
-                    Storyboard.SetTargetProperty(ellipseAnimation, new PropertyPath(UIElement.OpacityProperty));
+                    Storyboard fadeStoryboard = new Storyboard();
+                    DoubleAnimation fadeAnimation = new DoubleAnimation();
+                    fadeAnimation.From = 1.0;
+                    fadeAnimation.To = 0.0;
+                    fadeAnimation.Duration = new Duration(TimeSpan.FromSeconds(1));
+                    Storyboard.SetTarget(fadeAnimation, splashScreenWindow);
+                    Storyboard.SetTargetProperty(fadeAnimation, new PropertyPath(UIElement.OpacityProperty));
 
-                    ellipseStoryboard.Children.Add(ellipseAnimation);
-                    ellipseStoryboard.Completed += (s, e) => this.Dispose();
-                    ellipseStoryboard.Begin();
+                    fadeStoryboard.Children.Add(fadeAnimation);
+                    fadeStoryboard.Completed += (s, e) => this.Dispose();
+                    fadeStoryboard.Begin();
                     return;
                 }
                 this.Dispose();
@@ -261,16 +261,16 @@ namespace Agilent.Ccl.Wsl.UI
             add
             {
                 _cancelrequested += value;
-                CancelButtonWake = Visibility.Visible;
-                OnPropertyChanged("CancelButtonWake");
+                CancelButtonVisibility = Visibility.Visible;
+                OnPropertyChanged("CancelButtonVisibility");
             }
             remove
             {
                 _cancelrequested -= value;
                 if (_cancelrequested == null || _cancelrequested.GetInvocationList().Length == 0)
                 {
-                    CancelButtonWake = Visibility.Collapsed;
-                    OnPropertyChanged("CancelButtonWake");
+                    CancelButtonVisibility = Visibility.Collapsed;
+                    OnPropertyChanged("CancelButtonVisibility");
                 }
             }
         }
@@ -383,18 +383,11 @@ namespace Agilent.Ccl.Wsl.UI
                 if (_producturl == value) return;
                 _producturl = value;
                 string displayname = _producturl.ToString().Replace("http://", "");
-                _createHyperlink = new HyperlinkCommandViewModel(displayname, _producturl);
+                _hyperlinkNavigateRequestedCommand = new HyperlinkCommandViewModel(displayname, _producturl);
                 OnPropertyChanged("ProductUrl");
                 OnPropertyChanged("HyperlinkNavigateRequestedCommand");
             }
-            get
-            {
-                if (_producturl != null)
-                {
-                    return _producturl;
-                }
-                return null;
-            }
+            get { return _producturl; }
         }
 
         public Brush? ProductUrlFontColor
