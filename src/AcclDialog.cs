@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using Agilent.Ccl.Wsl.UI.Managers;
-using ScreenManager = Agilent.Ccl.Wsl.UI.Managers.ScreenManager;
 
 namespace Agilent.Ccl.Wsl.UI
 {

@@ -74,8 +74,7 @@ namespace Agilent.Ccl.Wsl.UI.Dialogs
         {
             SetOptionsListBoxMaxHeight();
 
-            Size result = base.MeasureOverride(availableSize);
-            return result;
+            return base.MeasureOverride(availableSize);
         }
 
         /// <summary>

@@ -32,16 +32,14 @@ namespace Agilent.Ccl.Wsl.UI.Dialogs
 		/// </summary>
 		internal string ToString(bool tabSeparatedValueFormat)
 		{
-			string outStr = (tabSeparatedValueFormat)
+			return (tabSeparatedValueFormat)
 				? string.Format("{0}\t{1}\t{2}\t{3}\t{4}", Name, FileVersion, AssemblyVersion, Timestamp, Path)
 				: ToString();
-			return outStr;
 		}
 		public override string ToString()
 		{
-			string outStr = string.Format("Name: {0}, FileVer: {1}, AsmVer: {2}, Timestamp: {3}, Path: {4}",
+			return string.Format("Name: {0}, FileVer: {1}, AsmVer: {2}, Timestamp: {3}, Path: {4}",
 											Name, FileVersion, AssemblyVersion, Timestamp, Path);
-			return outStr;
 		}
 	}
 }

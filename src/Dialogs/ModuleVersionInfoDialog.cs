@@ -242,8 +242,7 @@ namespace Agilent.Ccl.Wsl.UI.Dialogs
 
         private static string FormatFileTimestamp(DateTime lastWriteDate)
         {
-            string result = lastWriteDate.ToString(DATE_FORMAT);
-            return result;
+            return lastWriteDate.ToString(DATE_FORMAT);
         }
 
         [

@@ -16,8 +16,7 @@ namespace Agilent.Ccl.Wsl.UI.Dialogs
         /// </summary>
         public static ISplashScreen CreateSplashScreen(Type contentType, string productName, string copyrightDate)
         {
-            ISplashScreen result = CreateSplashScreen(contentType, productName, copyrightDate, null);
-            return result;
+            return CreateSplashScreen(contentType, productName, copyrightDate, null);
         }
 
         /// <summary>
@@ -57,8 +56,7 @@ namespace Agilent.Ccl.Wsl.UI.Dialogs
                 // and this call never returns.
                 ev.WaitOne();
 
-                ISplashScreen result = vm;
-                return result;
+                return vm;
             }
         }
 

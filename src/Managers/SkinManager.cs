@@ -249,7 +249,6 @@ namespace Agilent.Ccl.Wsl.UI.Managers
                         return String.Empty;
                     }
 
-                    result = matchingRelationships.First();
                     if (result.Key == null)
                     {
                         return String.Empty;
@@ -384,9 +383,7 @@ namespace Agilent.Ccl.Wsl.UI.Managers
         {
             // SingleOrDefault throws if two registered skins have names that differ only in case,
             // so skin names must be unique ignoring case.
-            Skin thisSkin = _skinDictionaries.SingleOrDefault(s => s.Name.Equals(skinName, StringComparison.OrdinalIgnoreCase));
-
-            return thisSkin;
+            return _skinDictionaries.SingleOrDefault(s => s.Name.Equals(skinName, StringComparison.OrdinalIgnoreCase));
         }
 
         /// <summary>
@@ -398,9 +395,7 @@ namespace Agilent.Ccl.Wsl.UI.Managers
         public T FindSkinInstance<T>() where T : Skin
         {
             // The type must match exactly. A registered subclass of T is not returned.
-            T thisSkin = _skinDictionaries.SingleOrDefault(s => s.GetType() == typeof(T)) as T;
-
-            return thisSkin;
+            return _skinDictionaries.SingleOrDefault(s => s.GetType() == typeof(T)) as T;
         }
 
         /// <summary>
@@ -418,9 +413,7 @@ namespace Agilent.Ccl.Wsl.UI.Managers
             }
 
             // As in the generic version, only an exact type match counts, not a derived type.
-            Skin thisSkin = _skinDictionaries.SingleOrDefault(s => s.GetType() == skinType);
-
-            return thisSkin;
+            return _skinDictionaries.SingleOrDefault(s => s.GetType() == skinType);
         }
 
         /// <summary>
@@ -485,7 +478,7 @@ namespace Agilent.Ccl.Wsl.UI.Managers
 
                 if (skins != null)
                 {
-                    var stringNames = from skin in skins.Cast<Skin>()
+                    var stringNames = from skin in skins
                                       select skin.Name;
 
                     return stringNames != null ? stringNames.ToList().AsReadOnly() : names;
@@ -773,8 +766,8 @@ namespace Agilent.Ccl.Wsl.UI.Managers
                 var allSkins = Instance.FindSkinInstances(category, SkinMatchingModes.Inclusive);
                 // This picks the first skin of the category, in registration order, after skipping
                 // leading entries that are either of the two skins involved.
-                newSkin = allSkins.SkipWhile(skin => (object)skin == (object)originalSkin
-                    || (object)skin == (object)newSkin).FirstOrDefault();
+                newSkin = allSkins.SkipWhile(skin => skin == originalSkin
+                    || skin == newSkin).FirstOrDefault();
 
                 if (newSkin == null || InstallSkinResources(newSkin) != SkinMergeStatus.Success)
                 {

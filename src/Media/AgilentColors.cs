@@ -723,8 +723,7 @@ namespace Agilent.Ccl.Wsl.UI.Media
             // The reference overload of EnsureInitialized treats null as "not yet created". Two
             // threads may both build a brush, but only one is stored and returned to everyone. The
             // brushes are equal and frozen, so a discarded one does no harm.
-            SolidColorBrush brush = LazyInitializer.EnsureInitialized(ref s_brushCache[(uint)slot], () => CreateBrush(slot));
-            return brush;
+            return LazyInitializer.EnsureInitialized(ref s_brushCache[(uint)slot], () => CreateBrush(slot));
         }
 
         /// <summary>
@@ -772,7 +771,7 @@ namespace Agilent.Ccl.Wsl.UI.Media
             Color color = LazyInitializer.EnsureInitialized(ref s_colorCache[(uint)slot], ref colorInitialized, ref s_syncLock, () => CreateColor(slot));
             // Writing the flag back is what makes later calls see the slot as initialised. If this
             // line is removed, every call rebuilds the colour under the lock.
-            s_colorInitialized[(int)slot] = colorInitialized;
+            s_colorInitialized[slotIndex] = colorInitialized;
             return color;
         }
 
@@ -804,8 +803,7 @@ namespace Agilent.Ccl.Wsl.UI.Media
             var b = (byte)(s_argbValues[slotIndex] & 0xFF);
             // All table entries carry 0xFF in the top byte, so every colour produced is fully
             // opaque.
-            Color color = Color.FromArgb(a, r, g, b);
-            return color;
+            return Color.FromArgb(a, r, g, b);
         }
 
         /// <summary>

@@ -308,9 +308,7 @@ namespace Agilent.Ccl.Wsl.UI.Media
             // EnsureInitialized may run CreateBrush on more than one thread at once, but only the
             // first stored brush is kept and returned, so every caller sees the same frozen
             // instance.
-            var brush = LazyInitializer.EnsureInitialized(ref _brushCache[(int) slot], () => CreateBrush(slot));
-
-            return brush;
+            return LazyInitializer.EnsureInitialized(ref _brushCache[(int) slot], () => CreateBrush(slot));
         }
 
         /// <summary>
@@ -340,9 +338,9 @@ namespace Agilent.Ccl.Wsl.UI.Media
             // is copied into a local bool because EnsureInitialized needs a ref flag it can set.
             var initialized = _colorInitialized[slotIndex];
             // then the flag will be properly synchronized by EnsureInitialized
-            var value = LazyInitializer.EnsureInitialized(ref _colorCache[(int) slot], ref initialized, ref _syncLock, () => CreateColor(slot));
+            var value = LazyInitializer.EnsureInitialized(ref _colorCache[slotIndex], ref initialized, ref _syncLock, () => CreateColor(slot));
             // finally, flush the changed flag back into the BitArray because it is not thread safe
-            _colorInitialized[(int)slot] = initialized;
+            _colorInitialized[slotIndex] = initialized;
             // The write-back happens after the lock is released, so two threads may each write the
             // bit, but both write true and the cached color is the same.
             return value;

@@ -805,7 +805,6 @@ namespace Agilent.Ccl.Wsl.UI.Resources.Skins
             OnMerging( c );
             if( c.Cancel )
                 return (SkinMergeStatus.Canceled);
-            var success = SkinMergeStatus.Fail;
             // Merging is denied when any currently Active skin is flagged Incompatible in either
             // direction, including through merge dependencies.
             foreach( var activeSkin in SkinManager.Instance.FindSkinInstances( SkinCategories.Active,SkinMatchingModes.Inclusive ) ) {
@@ -815,7 +814,7 @@ namespace Agilent.Ccl.Wsl.UI.Resources.Skins
                     return (SkinMergeStatus.Denied);
                 }
             }
-            success = SkinMergeStatus.Success;
+            var success = SkinMergeStatus.Success;
 
             // Post-increment: only the first Merge call (count 0 to 1) performs the dictionary
             // work; later calls just bump the count and raise MergedEvent, so Merge and Unmerge
