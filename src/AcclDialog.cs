@@ -112,7 +112,7 @@ namespace Agilent.Ccl.Wsl.UI
             _restoreAnimation.FillBehavior = FillBehavior.HoldEnd;
             _minimizeAnimation.To = _minimizedDlgHeight;
 
-            _minimizeAnimation.Completed += new EventHandler(mMinimizeAnimation_Completed);
+            _minimizeAnimation.Completed += new EventHandler(MinimizeAnimationCompleted);
             _restoreAnimation.Completed += new EventHandler(RestoreAnimationCompleted);
         }
 
@@ -190,9 +190,9 @@ namespace Agilent.Ccl.Wsl.UI
         {
             // Divides by the custom DPI factor, so with a factor of 1.25 a point at 500,250 gives
             // Left 400 and Top 200.
-            var custom_scale_factor = ScreenManager.GetCustomDpiScaleFactor(this);
-            this.Top = position.Y / custom_scale_factor;
-            this.Left = position.X / custom_scale_factor;
+            var customScaleFactor = ScreenManager.GetCustomDpiScaleFactor(this);
+            this.Top = position.Y / customScaleFactor;
+            this.Left = position.X / customScaleFactor;
         }
 
         protected virtual void Initialize()
@@ -329,7 +329,7 @@ namespace Agilent.Ccl.Wsl.UI
             Height = _minimizedDlgHeight;
         }
 
-        private void mMinimizeAnimation_Completed(object sender, EventArgs e)
+        private void MinimizeAnimationCompleted(object sender, EventArgs e)
         {
             BeginAnimation(HeightProperty, null);
             SetMinimizedState();

@@ -20,7 +20,7 @@ namespace Agilent.Ccl.Wsl.UI
         {
             // This check runs again after the chained constructor has already done it; the result
             // does not change.
-            ValdiateConstructorArguments(displayName, command);
+            ValidateConstructorArguments(displayName, command);
         }
 
         /// <summary>
@@ -31,7 +31,7 @@ namespace Agilent.Ccl.Wsl.UI
         /// <param name="command">The command that is executed when the view model is double clicked.</param>
         public CommandViewModel(string displayName, string toolTip, ICommand command)
         {
-            ValdiateConstructorArguments(displayName, command);
+            ValidateConstructorArguments(displayName, command);
             
             DisplayName = displayName;
             // A whitespace-only tooltip is stored as null, so views can bind to null to mean no
@@ -40,7 +40,7 @@ namespace Agilent.Ccl.Wsl.UI
             Command = command;
         }
 
-        private static void ValdiateConstructorArguments(string displayName, ICommand command)
+        private static void ValidateConstructorArguments(string displayName, ICommand command)
         {
             if (displayName == null)
             {

@@ -18,7 +18,7 @@ namespace Agilent.Ccl.Wsl.UI
         public HyperlinkCommandViewModel(string displayName, Uri navigateUri)
             : this(displayName, null, navigateUri)
         {
-            ValdiateConstructorArguments(displayName, navigateUri);
+            ValidateConstructorArguments(displayName, navigateUri);
         }
 
         /// <summary>
@@ -27,7 +27,7 @@ namespace Agilent.Ccl.Wsl.UI
         public HyperlinkCommandViewModel(string displayName, string toolTip, Uri navigateUri)
             : base(displayName, toolTip, new DelegateCommand<object>(parameter => Navigate(navigateUri)))
         {
-            ValdiateConstructorArguments(displayName, navigateUri);
+            ValidateConstructorArguments(displayName, navigateUri);
         }
 
         /// <summary>
@@ -36,7 +36,7 @@ namespace Agilent.Ccl.Wsl.UI
         /// checking all arguments at once so we can provice useful exception
         /// information to the caller.
         /// </summary>
-        private static void ValdiateConstructorArguments(string displayName, Uri navigateUri)
+        private static void ValidateConstructorArguments(string displayName, Uri navigateUri)
         {
             if (displayName == null)
             {

@@ -350,7 +350,7 @@ namespace Agilent.Ccl.Wsl.UI.Managers
             {
                 // PreviousSkin and NewSkin are the same instance for a fragment. Listeners must
                 // look at the fragment's own state to tell whether it was switched on or off.
-                if (ChangeZeroOrOneSKin(thisSkin, active))
+                if (ChangeZeroOrOneSkin(thisSkin, active))
                 {
                     //Raise Event 
                     SkinChangedEventArgs skinChangeArgs = new SkinChangedEventArgs();
@@ -670,7 +670,7 @@ namespace Agilent.Ccl.Wsl.UI.Managers
             return true;
         }
 
-        private bool ChangeZeroOrOneSKin(Skin fragment, bool Active)
+        private bool ChangeZeroOrOneSkin(Skin fragment, bool Active)
         {
             if (fragment == null)
             {

@@ -49,10 +49,10 @@ namespace Agilent.Ccl.Wsl.Extensions
 
             // The difference is made non-negative before the comparison, so argument order does
             // not matter for ordinary values.
-            double quality = Math.Abs(deltaDoubles(value1, value2));
+            double difference = Math.Abs(deltaDoubles(value1, value2));
             // A difference exactly equal to epsilon still counts as equal. A negative epsilon
             // makes every comparison false.
-            if (quality > epsilon)
+            if (difference > epsilon)
                 return false;
 
             return true;
